@@ -293,6 +293,17 @@ public static class ExtensionMethods
         return new Vector3(-vector3.x, vector3.y, vector3.z);
     }
 
+    /// <summary>
+    /// Destroys every child of trans (at the end of the frame, as Destroy does).
+    /// </summary>
+    public static void DestroyChildren(this Transform trans)
+    {
+        foreach (Transform child in trans)
+        {
+            UnityEngine.Object.Destroy(child.gameObject);
+        }
+    }
+
     public static bool HasComponent<T>(this Transform trans)
     {
         // GetComponents(Type) also matches interface types.

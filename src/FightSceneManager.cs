@@ -520,9 +520,11 @@ public class FightSceneManager : MonoBehaviour
         // difficulty step repeats every N kills.
         killNumForBoss++;
         killNumForDelayAttack++;
+        killNumForBossDelayAttack++;
         killNumForKnife++;
         killNumForDelayDeath++;
 
+        JudgeKillForDelayAttack();
         JudgeKillForIntervalKnife();
         JudgeKillForDelayDeath();
         JudgeKillForBossAttack();

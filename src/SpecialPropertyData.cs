@@ -25,6 +25,19 @@ public class SpecialPropertyData : ZendaRaObject
         Type = (SpecialPropertyType)(int)float.Parse(s[2]);
         Value = s[3];
     }
+
+    /// <summary>
+    /// Value as a number; GetInt drops the fraction, so "3.0" gives 3.
+    /// </summary>
+    public int GetInt()
+    {
+        return (int)GetFloat();
+    }
+
+    public float GetFloat()
+    {
+        return float.Parse(Value);
+    }
 }
 
 public class SpecialPropertyDataManager

@@ -8,6 +8,8 @@ namespace ZendaRa.StrategyGameKit{
 	/// </summary>
 	public enum AnimationState
 	{
+		NONE,
+
 		idle,
 
         attack0_0,
@@ -83,7 +85,7 @@ namespace ZendaRa.StrategyGameKit{
 
         stag_fail,
 
-        die0,
+        die0 = 2070,
         die1,
 
         die2,
@@ -92,6 +94,7 @@ namespace ZendaRa.StrategyGameKit{
 
         enter_stage,
         enter_stag,
+        walk0,
         qiangkou,
 
         replace_attackgun0,

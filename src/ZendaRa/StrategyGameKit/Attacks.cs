@@ -196,7 +196,7 @@ namespace ZendaRa.StrategyGameKit
 
 
                 DamageBox.CreateDamageBox(damageBoxData,
-                       character, character.RightSidesPosition, character.LastFacedDirection);
+                       character, character.RightSidesPosition, character.LastFacedDirection, character.Velocity);
             }
         }
         /// <summary>

@@ -497,6 +497,8 @@ namespace ZendaRa.StrategyGameKit
             // against last frame's.
             PreviousVelocity = Velocity;
             TransitionMovementControl();
+            if (pushDistance > 0)
+                DoPush();
 
             if (activeMovement != null)
             {
@@ -679,6 +681,14 @@ namespace ZendaRa.StrategyGameKit
         }
 
         /// <summary>
+        /// A killing hit: takes all the blood that is left.
+        /// </summary>
+        public virtual void Damage()
+        {
+            Damage(null, Blood);
+        }
+
+        /// <summary>
         /// 死亡
         /// </summary>
         public virtual void Kill(DamageInfo info,DeadType type = DeadType.Normal)
@@ -702,7 +712,7 @@ namespace ZendaRa.StrategyGameKit
                     }
                     else
                     {
-                        Singleton<ParticleManager>.Instance.PlayEffect("Blood_1", this.transform.position, null, -(int)transform.localScale.x);
+                        Singleton<ParticleManager>.Instance.PlayEffect("EffectsData/Prefab/Blood_1", this.transform.position, null, -(int)transform.localScale.x);
                     }
 
                 }

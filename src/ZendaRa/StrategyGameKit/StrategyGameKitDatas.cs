@@ -302,7 +302,7 @@ namespace ZendaRa.StrategyGameKit
 
     }
     /// <summary>
-    /// Init leaves the three dictionaries as they are; it does not build them from the lists.
+    /// Init builds the three dictionaries from their lists, keyed by id.
     /// </summary>
     [Serializable]
     public class AttackDataConfig
@@ -327,7 +327,9 @@ namespace ZendaRa.StrategyGameKit
         public Dictionary<string, BuffData> buffDataDictionary;
 
         public void Init() {
-
+            projectileDataDictionary = projectileDataList.ToDictionary(d => d.id, d => d);
+            damageBoxDataDictionary = damageBoxDataList.ToDictionary(d => d.id, d => d);
+            buffDataDictionary = buffDataList.ToDictionary(d => d.id, d => d);
         }
     }
 

@@ -1,0 +1,14 @@
+namespace ZendaRa
+{
+    /// <summary>
+    /// A move direction on screen; None stands still.
+    /// </summary>
+    public enum Direction
+    {
+        None,
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// Kinds of buff.
+    /// </summary>
+    public enum BuffType
+    {
+        Cure
+    }
+}

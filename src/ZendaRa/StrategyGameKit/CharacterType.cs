@@ -1,0 +1,14 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// Kinds of character in a fight.
+    /// </summary>
+    public enum CharacterType
+    {
+        Player,
+        Opponent,
+        Boss,
+        Knife,
+        Ragdoll
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// Kind of damage.
+    /// </summary>
+    public enum DamageType
+    {
+        Normal
+    }
+}

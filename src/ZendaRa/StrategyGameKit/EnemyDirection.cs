@@ -1,0 +1,11 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// Side an enemy comes from.
+    /// </summary>
+    public enum EnemyDirection
+    {
+        Left,
+        Right
+    }
+}

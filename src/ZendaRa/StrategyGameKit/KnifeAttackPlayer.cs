@@ -1,0 +1,7 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// A knife stuck in the player.
+    /// </summary>
+    public delegate void KnifeAttackPlayer();
+}

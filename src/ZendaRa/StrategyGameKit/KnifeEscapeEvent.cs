@@ -1,0 +1,7 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// The knife-hit charges left changed to num.
+    /// </summary>
+    public delegate void KnifeEscapeEvent(int num);
+}

@@ -1,0 +1,10 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// How a projectile turns in flight.
+    /// </summary>
+    public enum ProjectileRotateType
+    {
+        None
+    }
+}

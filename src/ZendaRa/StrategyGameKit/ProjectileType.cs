@@ -1,0 +1,10 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// Kind of projectile.
+    /// </summary>
+    public enum ProjectileType
+    {
+        Normal
+    }
+}

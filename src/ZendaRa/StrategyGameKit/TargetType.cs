@@ -1,0 +1,14 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// Whom a damage box or projectile may hit.
+    /// </summary>
+    public enum TargetType
+    {
+        Opponent,
+        NearestOpponent,
+        Myself,
+        Teammate,
+        All
+    }
+}
