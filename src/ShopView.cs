@@ -32,6 +32,7 @@ public class ShopView : MonoBehaviour
         for (int i = 0; i < GameData.Instance.iapProductList.Count; i++)
         {
             GameObject item = Instantiate(iapButtonPrefab);
+            item.name = "Iap" + GameData.Instance.iapProductList[i].Id;
             item.transform.SetParent(iapRoot, false);
             item.GetComponent<ButtonIap>().Init(GameData.Instance.iapProductList[i]);
         }
