@@ -41,5 +41,6 @@ public static class Program
                 break;
             }
         }
+        EngineHost.QuitApplication();
     }
 }

@@ -16,7 +16,9 @@ public static partial class Scenes
         {
             EngineHost.RegisterScene("fight_" + i, BuildFight);
         }
-        new GameObject("ZendaRaFramework").AddComponent<ZendaRaFramework>();
+        GameObject root = new GameObject("ZendaRaFramework");
+        root.AddComponent<ZendaRaFramework>();
+        root.AddComponent<UmengManager>();
         SceneManager.LoadScene("HomeScene");
     }
 }

@@ -25,4 +25,9 @@ namespace UnityEngine.EventSystems
     {
         void OnPointerExit(PointerEventData eventData);
     }
+
+    public interface IDragHandler : IEventSystemHandler
+    {
+        void OnDrag(PointerEventData eventData);
+    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop: the host/test-only members (frames, keys, scenes, reset) and the frame order.
+// Stand-in for the Unity player loop: the host/test-only members (frames, keys, clicks, app and editor messages, scenes, reset) and the frame order.
 using System;
 using System.Collections.Generic;
 
@@ -35,6 +35,31 @@ namespace UnityEngine
 
         /// <summary>The key is down (and held) during the next frame only.</summary>
         public static void PressKey(KeyCode key) => Input.queued.Add(key);
+
+        /// <summary>The left mouse button goes down and up at the screen point (pixels, y up) during the next frame.</summary>
+        public static void ClickMouse(Vector2 position) => Input.queuedClick = position;
+
+        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause to each running component.</summary>
+        public static void PauseApplication(bool paused) => SendAll("OnApplicationPause", paused);
+
+        /// <summary>The app quits: OnApplicationQuit to each running component.</summary>
+        public static void QuitApplication() => SendAll("OnApplicationQuit", null);
+
+        /// <summary>The editor's gizmo pass: OnDrawGizmos to each running component; returns what they drew, in world space.</summary>
+        public static (List<(Color color, Vector3 from, Vector3 to)> lines, List<(Color color, Vector3 center, float radius)> spheres) DrawGizmos()
+        {
+            Gizmos.lines.Clear();
+            Gizmos.spheres.Clear();
+            SendAll("OnDrawGizmos", null);
+            return (new List<(Color, Vector3, Vector3)>(Gizmos.lines), new List<(Color, Vector3, float)>(Gizmos.spheres));
+        }
+
+        static void SendAll(string message, object arg)
+        {
+            foreach (GameObject go in LiveObjects())
+                foreach (Component c in go.components.ToArray())
+                    if (IsRunning(c)) Send(c, message, arg);
+        }
 
         /// <summary>A fresh run: destroys every object; forgets the registered scenes, timers, input, cached resources and prefs; time starts at 0.</summary>
         public static void Reset()

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input and KeyCode: keys fed by EngineHost.PressKey, no touches, no mouse buttons.
+// Stand-in for Unity's UnityEngine.Input and KeyCode: keys fed by EngineHost.PressKey, left clicks by EngineHost.ClickMouse, no touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,18 +16,23 @@ namespace UnityEngine
     {
         internal static readonly HashSet<KeyCode> queued = new HashSet<KeyCode>();
         static HashSet<KeyCode> down = new HashSet<KeyCode>();
+        internal static Vector2? queuedClick;
+        static Vector2? click;
 
         /// <summary>Called at the start of a frame: the queued presses are down (and held) during this frame only.</summary>
         internal static void NextFrame()
         {
             down = new HashSet<KeyCode>(queued);
             queued.Clear();
+            click = queuedClick;
+            queuedClick = null;
         }
 
         internal static void Clear()
         {
             queued.Clear();
             down.Clear();
+            queuedClick = click = null;
         }
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
@@ -42,10 +47,13 @@ namespace UnityEngine
 
         static float Held(KeyCode key) => down.Contains(key) ? 1f : 0f;
 
-        public static Vector3 mousePosition => Vector3.zero;
+        /// <summary>Where this frame's click is (screen pixels, y up), else the origin.</summary>
+        public static Vector3 mousePosition => click.HasValue ? new Vector3(click.Value.x, click.Value.y, 0f) : Vector3.zero;
         public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
+
+        /// <summary>A click goes down and up within its frame.</summary>
+        public static bool GetMouseButtonDown(int button) => button == 0 && click.HasValue;
+        public static bool GetMouseButtonUp(int button) => button == 0 && click.HasValue;
         public static int touchCount => 0;
     }
 }
