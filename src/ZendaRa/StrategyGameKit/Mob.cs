@@ -392,6 +392,7 @@ namespace ZendaRa.StrategyGameKit
         {
             this.CharacterType = characterType;
             this.CharacterId = characterId;
+            this.CharacterData = StrategyGameData.Instance.characterDataConfig.characterDataModelDictionary[characterId];
             this.generateDir = dir;
             this.isReverse = isReverse;
             this.pressDir = pressDir;
