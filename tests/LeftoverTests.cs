@@ -51,18 +51,7 @@ public class LeftoverTests
     /// </summary>
     static string[] Umeng(Action action)
     {
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString().Split('\n').Where(line => line.StartsWith("Umeng:")).ToArray();
+        return Play.Log(action).Split('\n').Where(line => line.StartsWith("Umeng:")).ToArray();
     }
 
     static void EnterFight()

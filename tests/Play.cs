@@ -83,6 +83,25 @@ public static class Play
         return EngineHost.AllGameObjects.FirstOrDefault(go => go.activeInHierarchy && (go.name == name || PathOf(go).EndsWith("/" + name)));
     }
 
+    /// <summary>
+    /// What the action writes to the console.
+    /// </summary>
+    public static string Log(Action action)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
     public static string PathOf(GameObject go)
     {
         Transform t = go.transform;

@@ -682,11 +682,11 @@ namespace ZendaRa.StrategyGameKit
         }
 
         /// <summary>
-        /// A killing hit: takes all the blood that is left.
+        /// A killing hit, as large as the skill's and a shot's.
         /// </summary>
         public virtual void Damage()
         {
-            Damage(null, Blood);
+            Damage(null, 1000f);
         }
 
         /// <summary>
