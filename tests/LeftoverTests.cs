@@ -200,7 +200,7 @@ public class LeftoverTests
         Character character = body.AddComponent<Character>();
         character.feetPos = Child(body.transform, "feet", new Vector3(0, 0.2f, 0));
         NoAllocationRaycast foot = new NoAllocationRaycast() { RaycastType = MyRaycastType.FOOT, Transform = body.transform, LookAhead = 0.2f, mainCharcter = character };
-        foot.LayerMask = LayerMask.GetMask("Ground");
+        foot.LayerMask = 1 << LayerMask.NameToLayer("Ground");
 
         RaycastHit2D hit = foot.GetRaycastHits()[0];
         Assert.Same(floor, hit.collider);
@@ -215,9 +215,9 @@ public class LeftoverTests
         wall.transform.position = new Vector3(1, 0.5f, 0);
         wall.AddComponent<BoxCollider2D>();
         NoAllocationRaycast side = new NoAllocationRaycast() { RaycastType = MyRaycastType.SIDE_RIGHT, Transform = body.transform, LookAhead = 1 };
-        side.LayerMask = LayerMask.GetMask("Ground");
+        side.LayerMask = 1 << LayerMask.NameToLayer("Ground");
         Assert.Null(side.GetRaycastHits()[0].collider);
-        side.LayerMask = LayerMask.GetMask("Wall");
+        side.LayerMask = 1 << LayerMask.NameToLayer("Wall");
         Assert.Equal(0.83f / 1.33f, side.GetRaycastHits()[0].fraction, 3);
         side.Disabled = true;
         Assert.Null(side.GetRaycastHits()[0].collider);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>An on-screen stick. Both vectors stay zero while nothing drags it, and return to zero on release.</summary>
-public class SingleJoystick : MonoBehaviour, IDragHandler, IPointerUpHandler
+public class SingleJoystick : MonoBehaviour
 {
     Vector3 inputVector;
     Vector3 unNormalizedInput;

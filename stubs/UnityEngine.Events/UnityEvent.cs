@@ -43,11 +43,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            if (listeners != null) listeners.Remove(call);
-        }
-
         /// <summary>Removes the listeners added at run time; the persistent calls stay.</summary>
         public void RemoveAllListeners()
         {

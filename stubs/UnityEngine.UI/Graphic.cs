@@ -2,7 +2,6 @@
 namespace UnityEngine.UI
 {
     /// <summary>Base of the drawn UI elements (Image, Text).</summary>
-    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : MonoBehaviour
     {
         public Color color = new Color(1f, 1f, 1f, 1f);

@@ -18,15 +18,11 @@ namespace UnityEngine
         public bool CompareTag(string tag) => gameObjectField.CompareTag(tag);
 
         public T GetComponent<T>() => gameObjectField.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObjectField.GetComponent(type);
         public T[] GetComponents<T>() => gameObjectField.GetComponents<T>();
         public Component[] GetComponents(Type type) => gameObjectField.GetComponents(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObjectField.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => gameObjectField.GetComponentInChildren(type, includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObjectField.GetComponentsInChildren<T>(includeInactive);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => gameObjectField.GetComponentsInChildren(type, includeInactive);
         public T GetComponentInParent<T>() => gameObjectField.GetComponentInParent<T>();
-        public Component GetComponentInParent(Type type) => gameObjectField.GetComponentInParent(type);
 
         /// <summary>Whether the engine treats it as enabled (always, unless it is a disabled Behaviour).</summary>
         internal virtual bool IsEnabled => true;

@@ -34,7 +34,6 @@ namespace UnityEngine
         }
 
         public Transform transform => transformField;
-        public GameObject gameObject => this;
 
         public bool activeSelf => activeSelfField;
 

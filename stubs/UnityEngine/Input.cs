@@ -7,7 +7,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         Escape = 27,
-        Keypad1 = 257, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
+        Keypad1 = 257,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
     }
 

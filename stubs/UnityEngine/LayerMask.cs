@@ -11,9 +11,6 @@ namespace UnityEngine
         [SerializeField] private int m_Mask;
 
         static Dictionary<string, int> layersByName;
-        static Dictionary<int, string> namesByLayer;
-
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
 
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
         public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
@@ -26,32 +23,11 @@ namespace UnityEngine
             return layerName != null && layersByName.TryGetValue(layerName, out layer) ? layer : -1;
         }
 
-        /// <summary>The name of the layer, or an empty string when the layer has none.</summary>
-        public static string LayerToName(int layer)
-        {
-            Load();
-            string name;
-            return namesByLayer.TryGetValue(layer, out name) ? name : "";
-        }
-
-        /// <summary>The mask of the named layers; unknown names add nothing.</summary>
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string layerName in layerNames)
-            {
-                int layer = NameToLayer(layerName);
-                if (layer >= 0) mask |= 1 << layer;
-            }
-            return mask;
-        }
-
         /// <summary>Reads the layer table once: lines "index TAB name".</summary>
         static void Load()
         {
             if (layersByName != null) return;
             var byName = new Dictionary<string, int>();
-            var byLayer = new Dictionary<int, string>();
             TextAsset file = Resources.Load<TextAsset>("Settings/Layers");
             if (file != null)
             {
@@ -61,10 +37,8 @@ namespace UnityEngine
                     int index;
                     if (cells.Length < 2 || !int.TryParse(cells[0], out index)) continue;
                     byName[cells[1]] = index;
-                    byLayer[index] = cells[1];
                 }
             }
-            namesByLayer = byLayer;
             layersByName = byName;
         }
     }
