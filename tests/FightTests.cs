@@ -2,7 +2,6 @@
 // prompts' state, and the rules the round rests on.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

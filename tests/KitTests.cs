@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
 public class KitTests
