@@ -36,7 +36,7 @@ public static class Commands
     public static bool Click(string name)
     {
         Button button = EngineHost.AllGameObjects
-            .Where(go => go.activeInHierarchy && (go.name == name || Path(go.transform).EndsWith("/" + name)))
+            .Where(go => Matches(go, name))
             .Select(go => go.GetComponent<Button>())
             .FirstOrDefault(b => b != null && b.interactable && b.enabled);
         if (button == null)
@@ -68,6 +68,14 @@ public static class Commands
             if (parts.Length > 0 || go.transform.parent == null) text.AppendLine(Path(go.transform) + parts);
         }
         return text.ToString();
+    }
+
+    /// <summary>
+    /// True when the object is active and its name, or the end of its path, is the given one.
+    /// </summary>
+    public static bool Matches(GameObject go, string name)
+    {
+        return go.activeInHierarchy && (go.name == name || Path(go.transform).EndsWith("/" + name));
     }
 
     static string Path(Transform t)

@@ -80,7 +80,7 @@ public static class Play
     /// </summary>
     public static GameObject Find(string name)
     {
-        return EngineHost.AllGameObjects.FirstOrDefault(go => go.activeInHierarchy && (go.name == name || PathOf(go).EndsWith("/" + name)));
+        return EngineHost.AllGameObjects.FirstOrDefault(go => Commands.Matches(go, name));
     }
 
     /// <summary>
@@ -100,16 +100,5 @@ public static class Play
             Console.SetOut(console);
         }
         return log.ToString();
-    }
-
-    public static string PathOf(GameObject go)
-    {
-        Transform t = go.transform;
-        string path = t.name;
-        while ((t = t.parent) != null)
-        {
-            path = t.name + "/" + path;
-        }
-        return path;
     }
 }

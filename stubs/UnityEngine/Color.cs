@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Color (and Color32): RGBA in 0..1.
+// Stand-in for Unity's UnityEngine.Color: RGBA in 0..1.
 using System;
 
 namespace UnityEngine
