@@ -48,7 +48,7 @@ public static class Commands
     }
 
     /// <summary>
-    /// Each active object's path with its texts, buttons, sprites, fill values and turned angle.
+    /// Each active object's path with its texts, buttons, sprites, fill values and turned angle; roots with their world x.
     /// </summary>
     public static string Screen()
     {
@@ -65,6 +65,8 @@ public static class Commands
             if (image != null && image.enabled && image.fillAmount < 1) parts.Append(" fill=" + image.fillAmount.ToString("0.00"));
             float angle = go.transform.eulerAngles.z;
             if (parts.Length > 0 && Mathf.Abs(angle) > 0.5f) parts.Append(" angle=" + Mathf.RoundToInt(angle));
+            string x = go.transform.position.x.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture);
+            if (go.transform.parent == null && x != "0" && x != "-0") parts.Append(" x=" + x);
             if (parts.Length > 0 || go.transform.parent == null) text.AppendLine(Path(go.transform) + parts);
         }
         return text.ToString();
