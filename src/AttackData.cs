@@ -1,6 +1,7 @@
 using ZendaRa;
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -26,23 +27,23 @@ public class AttackData : ZendaRaObject
     }
     /// <summary>
     /// Columns are positional: Id, Name, then the numeric stats in table order. A row with fewer
-    /// than 15 tab-separated fields throws IndexOutOfRangeException, and float.Parse uses the
-    /// current culture, so a comma-decimal locale can misread values like "1.5".
+    /// than 15 tab-separated fields throws IndexOutOfRangeException; numbers are read with a
+    /// decimal point whatever the device's locale.
     /// </summary>
     public AttackData(string line)
     {
         string[] s = line.Split('\t');
         Id = s[0];
         Name = s[1];
-        AttackPower = float.Parse(s[2]);
-        Cd = float.Parse(s[3]);
+        AttackPower = float.Parse(s[2], CultureInfo.InvariantCulture);
+        Cd = float.Parse(s[3], CultureInfo.InvariantCulture);
         BulletNum = int.Parse(s[4]);
         BulletNumPerTime = int.Parse(s[5]);
-        BulletAngle = float.Parse(s[6]);
-        Coin = float.Parse(s[7]);
+        BulletAngle = float.Parse(s[6], CultureInfo.InvariantCulture);
+        Coin = float.Parse(s[7], CultureInfo.InvariantCulture);
         BulletName = s[8];
-        BulletPower = float.Parse(s[9]);
-        KillPower = float.Parse(s[10]);
+        BulletPower = float.Parse(s[9], CultureInfo.InvariantCulture);
+        KillPower = float.Parse(s[10], CultureInfo.InvariantCulture);
         MaxBulletNum = int.Parse(s[11]);
         ProduceBulletNum = int.Parse(s[12]);
         AttackAudio = s[13];
@@ -79,7 +80,7 @@ public class AttackDataManager
             string newLine = line.Trim();
             if (newLine.Length > 0)
             {
-                AttackData data = new AttackData(newLine);
+                AttackData data = new AttackData(line.Trim(' ', '\r'));
                 list.Add(data);
             }
             else

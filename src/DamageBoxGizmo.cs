@@ -70,7 +70,7 @@ public class DamageBoxGizmo : MonoBehaviour
             endPoint = new Vector3(offset.x - (size.x / 2), offset.y - (size.y / 2), 0);
             Gizmos.DrawLine(beginPoint, endPoint);
         }
-        else
+        else if (circleCollider2D != null)
         {
             offset = circleCollider2D.offset;
             // Drawn as a solid sphere using the collider's local radius.

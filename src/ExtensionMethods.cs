@@ -257,9 +257,7 @@ public static class ExtensionMethods
         T[] array = transform.GetComponentsInChildren<T>();
         List<T> componentList = new List<T>();
         componentList.AddRange(array);
-        // Relies on the array starting with this transform's own component, and throws when the
-        // array is empty.
-        componentList.RemoveAt(0);//除去自己
+        componentList.Remove(transform.GetComponent<T>());//除去自己
         return componentList;
     }
 

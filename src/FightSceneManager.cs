@@ -745,10 +745,9 @@ public class FightSceneManager : MonoBehaviour
 
     public bool CalculateReverseIsHappen()
     {
-        // The integer overload returns 0–99. A chance of 30 matches 31 of the 100 possible rolls,
-        // because the comparison includes the bound.
+        // The integer overload returns 0–99, so a chance of 30 matches 30 of the 100 possible rolls.
         float value = UnityEngine.Random.Range(0, 100);
-        return value <= currReverseKeyChance;
+        return value < currReverseKeyChance;
     }
 
     public Character CreateOpponent(string characterId,
@@ -1001,10 +1000,7 @@ public class FightSceneManager : MonoBehaviour
     {
         public int targetTime;
         public string showText;
-        /// <summary>
-        /// This color is built from 0–255 style numbers, and the values are kept as they are.
-        /// </summary>
-        public Color textColor = new Color(236f, 253f, 160f);
+        public Color textColor = new Color(236f / 255f, 253f / 255f, 160f / 255f);
     }
     #endregion
 }

@@ -1,6 +1,7 @@
 using ZendaRa;
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -35,9 +36,9 @@ public class IapProduct : ZendaRaObject
         string[] s = line.Split('\t');
         Id = s[0];
         IapKey = s[1];
-        Price = float.Parse(s[2]);
+        Price = float.Parse(s[2], CultureInfo.InvariantCulture);
         PriceTag = s[3];
-        _ObjectType = (ZendaRaObjectType)(int)float.Parse(s[4]);
+        _ObjectType = (ZendaRaObjectType)(int)float.Parse(s[4], CultureInfo.InvariantCulture);
         ObjectId = s[5];
     }
 
@@ -68,7 +69,7 @@ public class IapProductManager
             string newLine = line.Trim();
             if (newLine.Length > 0)
             {
-                IapProduct data = new IapProduct(newLine);
+                IapProduct data = new IapProduct(line.Trim(' ', '\r'));
                 list.Add(data);
             }
             else

@@ -1,6 +1,7 @@
 using ZendaRa;
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
@@ -45,7 +46,7 @@ public class ItemData : ZendaRaObject
         string[] s = line.Split('\t');
         Id = s[0];
         Name = s[1];
-        ItemObjectType = (ItemType)(int)float.Parse(s[2]);
+        ItemObjectType = (ItemType)(int)float.Parse(s[2], CultureInfo.InvariantCulture);
         _IsUnlock = s[3] == "0" ? false : true;
         Coin = int.Parse(s[4]);
         SpecialPropertyId = s[5];
@@ -109,7 +110,7 @@ public class ItemDataManager
             string newLine = line.Trim();
             if (newLine.Length > 0)
             {
-                ItemData data = new ItemData(newLine);
+                ItemData data = new ItemData(line.Trim(' ', '\r'));
                 list.Add(data);
             }
             else

@@ -97,6 +97,10 @@ public class KeyObject : MonoBehaviour
         character.DeadEvent -= Character_DeadEvent;
         character.ChangeAnimationState -= Character_ChangeAnimationState;
         character.BossKeyRight -= HandleBossKeyRight;
+        if (character.CharacterType == CharacterType.Knife)
+        {
+            character.GetComponent<KnifeGroundMovement>().knifeAttackPlayer -= HandleKnifeAttackPlayer;
+        }
     }
 
     void Start()

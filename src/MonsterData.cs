@@ -1,6 +1,7 @@
 using ZendaRa;
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -30,11 +31,11 @@ public class MonsterData : ZendaRaObject
         Id = s[0];
         Name = s[1];
         AttackId = s[2];
-        Health = float.Parse(s[3]);
-        Coin = float.Parse(s[4]);
-        AttackInitDelay = float.Parse(s[5]);
-        AttackLastTime = float.Parse(s[6]);
-        DelayTimePerWave = float.Parse(s[7]);
+        Health = float.Parse(s[3], CultureInfo.InvariantCulture);
+        Coin = float.Parse(s[4], CultureInfo.InvariantCulture);
+        AttackInitDelay = float.Parse(s[5], CultureInfo.InvariantCulture);
+        AttackLastTime = float.Parse(s[6], CultureInfo.InvariantCulture);
+        DelayTimePerWave = float.Parse(s[7], CultureInfo.InvariantCulture);
         MoveSpeed = s[8];
         // MoveSpeed stays a raw string, and DropItem is split by TableUtil rather than parsed
         // here.
@@ -67,7 +68,7 @@ public class MonsterDataManager
             string newLine = line.Trim();
             if (newLine.Length > 0)
             {
-                MonsterData data = new MonsterData(newLine);
+                MonsterData data = new MonsterData(line.Trim(' ', '\r'));
                 list.Add(data);
             }
             else

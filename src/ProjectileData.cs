@@ -47,7 +47,7 @@ public class ProjectileDataManager
             string newLine = line.Trim();
             if (newLine.Length > 0)
             {
-                ProjectileData data = new ProjectileData(newLine);
+                ProjectileData data = new ProjectileData(line.Trim(' ', '\r'));
                 list.Add(data);
             }
             else

@@ -1,6 +1,7 @@
 using ZendaRa;
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,7 +23,7 @@ public class SpecialPropertyData : ZendaRaObject
         string[] s = line.Split('\t');
         Id = s[0];
         Name = s[1];
-        Type = (SpecialPropertyType)(int)float.Parse(s[2]);
+        Type = (SpecialPropertyType)(int)float.Parse(s[2], CultureInfo.InvariantCulture);
         Value = s[3];
     }
 
@@ -36,7 +37,7 @@ public class SpecialPropertyData : ZendaRaObject
 
     public float GetFloat()
     {
-        return float.Parse(Value);
+        return float.Parse(Value, CultureInfo.InvariantCulture);
     }
 }
 
@@ -65,7 +66,7 @@ public class SpecialPropertyDataManager
             string newLine = line.Trim();
             if (newLine.Length > 0)
             {
-                SpecialPropertyData data = new SpecialPropertyData(newLine);
+                SpecialPropertyData data = new SpecialPropertyData(line.Trim(' ', '\r'));
                 list.Add(data);
             }
             else

@@ -1,6 +1,7 @@
 using ZendaRa;
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
@@ -41,8 +42,8 @@ public class StageData : ZendaRaObject
     {
         string[] s = line.Split('\t');
         Id = s[0];
-        Coin = float.Parse(s[1]);
-        Time = float.Parse(s[2]);
+        Coin = float.Parse(s[1], CultureInfo.InvariantCulture);
+        Time = float.Parse(s[2], CultureInfo.InvariantCulture);
         _IsAds = int.Parse(s[3]);
         InitWeaponIds = TableUtil.LoadStringArray(s[4]);
         filePath = Application.persistentDataPath + "/" + "StageData_" + Id;
@@ -104,7 +105,7 @@ public class StageDataManager
             string newLine = line.Trim();
             if (newLine.Length > 0)
             {
-                StageData data = new StageData(newLine);
+                StageData data = new StageData(line.Trim(' ', '\r'));
                 list.Add(data);
             }
             else

@@ -21,6 +21,7 @@ public class TipView : BaseView
 	public override void OnEnter(BaseContext context)
 	{
 		base.OnEnter(context);	
+		btn_ok.onClick.RemoveAllListeners ();
 		btn_ok.onClick.AddListener (delegate {
 			ContextManager.Instance.Pop();
 			if(FightSceneManager.instance != null)

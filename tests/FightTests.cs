@@ -319,10 +319,14 @@ public class FightTests
         Fight("100003");
         GameObject icon = Play.Find("knifeEscapeRoot/KnifeEscape(Clone)");
         Func<Character, bool> opponents = c => c.CharacterType != CharacterType.Knife;
-        Assert.True(PlayUntil(() => UnityEngine.Object.FindObjectsOfType<KnifeGroundMovement>().Any(m => m.isStop), 20, opponents));
+        KnifeGroundMovement stuck = null;
+        Assert.True(PlayUntil(() => (stuck = UnityEngine.Object.FindObjectsOfType<KnifeGroundMovement>().FirstOrDefault(m => m.isStop)) != null, 20, opponents));
         Assert.True(Player.Blood > 0);
         Assert.Equal(0, Player.CurrKnifeEscape);
         Assert.False(icon.transform.Find("front").gameObject.activeSelf);
+        // The stuck knife touching the player again does no harm.
+        stuck.OnTriggerEnter2D(stuck.transform.parent.GetComponent<Collider2D>());
+        Assert.True(Player.Blood > 0);
         Assert.True(PlayUntil(() => Player.Blood <= 0, 20, opponents));
         Assert.Equal(DeadType.KnifeKill, CustomData.Instance.dataUnion.deadType);
     }

@@ -100,8 +100,11 @@ public class KitTests
         Assert.Equal(new Vector3(1, 1.5f, 0), shot.transform.position);
         Play.Frames(3);
         Assert.Equal(1.5f + 6 * 3 / 30f, shot.transform.position.y, 3);
+        Assert.Same(data, shot.ProjectileData);
+        Assert.Equal("100", data.damageBoxs);
 
-        Play.Seconds(2);
+        // It lives for its distance over its speed: 10 / 20 s.
+        Play.Seconds(0.5f);
         Assert.False(shot.gameObject.activeSelf);
         Projectile.CreateProjectile(data, player, Vector3.zero, Vector3.right, 1);
         Assert.Same(shot, Object.FindObjectsOfType<Projectile>().Single());
@@ -128,6 +131,22 @@ public class KitTests
         Assert.Same(player.Attacks, player.ActiveAttack);
         Play.Seconds(0.1f);
         Assert.Null(player.ActiveAttack);
+    }
+
+    [Fact]
+    public void MovementThatWantsControlFromTheStartTakesIt()
+    {
+        Play.Start();
+        GameObject go = new GameObject("Mob");
+        go.SetActive(false);
+        go.AddComponent<GroundMovement>();
+        OpponentGroundMovement standing = go.AddComponent<OpponentGroundMovement>();
+        standing.isStart = true;
+        Character mob = go.AddComponent<Character>();
+        go.SetActive(true);
+        mob.Initialize(CharacterType.Opponent, "100");
+        Play.Frames(1);
+        Assert.Same(standing, mob.CurrentMovement);
     }
 
     [Fact]

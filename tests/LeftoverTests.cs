@@ -296,18 +296,26 @@ public class LeftoverTests
         GameObject go = new GameObject("BackGroundManager");
         go.SetActive(false);
         BackGroundManager background = go.AddComponent<BackGroundManager>();
-        background.movingObjectList = new List<MovingObject>() { new MovingObject() { prefabArray = new[] { prop }, distance = 2, moveDirection = Direction.Left, count = 3, parent = strip } };
+        Transform column = new GameObject("column").transform;
+        background.movingObjectList = new List<MovingObject>() { new MovingObject() { prefabArray = new[] { prop }, distance = 2, moveDirection = Direction.Left, count = 3, parent = strip },
+            new MovingObject() { prefabArray = new[] { prop }, distance = 2, moveDirection = Direction.Up, count = 3, parent = column },
+            new MovingObject() { prefabArray = new GameObject[] { null }, distance = 2, moveDirection = Direction.Left, count = 3, parent = strip } };
         background.loopBackgroundConfig = new LoopBackgroundConfig() { offset = 1, loopBackgroundLayerList = new List<LoopBackgroundLayerObject>() { new LoopBackgroundLayerObject() { rootLayerTransform = loop } } };
         background.layerScaleObjectList = new List<LayerScaleObject>() { new LayerScaleObject() { layerRoot = far, virtualDistance = 0.25f } };
         background.moveWithCameraObject = new MoveWithCameraObject() { transformArray = new[] { sun } };
         go.SetActive(true);
 
-        Play.Seconds(3);
+        // An empty prefab slot makes no copy; a strip that moves up wraps its copies at the top.
+        Assert.DoesNotContain("Exception", Play.Log(() => Play.Seconds(3)));
         float[] props = strip.Cast<Transform>().Select(t => t.localPosition.x).OrderBy(x => x).ToArray();
         Assert.Equal(3, props.Length);
         Assert.InRange(props[0], -2, 0);
         Assert.Equal(2, props[1] - props[0], 3);
         Assert.Equal(2, props[2] - props[1], 3);
+        float[] heights = column.Cast<Transform>().Select(t => t.localPosition.y).OrderBy(y => y).ToArray();
+        Assert.InRange(heights[2], 0, 2);
+        Assert.Equal(2, heights[1] - heights[0], 3);
+        Assert.Equal(2, heights[2] - heights[1], 3);
 
         camera.transform.position = new Vector3(8, 0, -10);
         Assert.Equal(8 - 80 / 9f, Utility.GetScreenWidthLimit().x, 3);
@@ -367,7 +375,11 @@ public class LeftoverTests
         ball.transform.localScale = new Vector3(2, 2, 1);
         ball.AddComponent<CircleCollider2D>();
         ball.AddComponent<ProjectileGizmo>();
+        GameObject bare = Child(go.transform, "bare", Vector3.zero).gameObject;
+        bare.AddComponent<DamageBoxGizmo>();
+        bare.AddComponent<ProjectileGizmo>();
 
+        Assert.DoesNotContain("Exception", Play.Log(() => EngineHost.DrawGizmos()));
         var (lines, spheres) = EngineHost.DrawGizmos();
         var ring = lines.Where(l => l.color == Color.yellow).ToList();
         Assert.Equal(13, ring.Count);

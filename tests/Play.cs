@@ -84,13 +84,14 @@ public static class Play
     }
 
     /// <summary>
-    /// What the action writes to the console.
+    /// What the action writes to the console, errors too.
     /// </summary>
     public static string Log(Action action)
     {
-        TextWriter console = Console.Out;
+        TextWriter console = Console.Out, errors = Console.Error;
         var log = new StringWriter();
         Console.SetOut(log);
+        Console.SetError(log);
         try
         {
             action();
@@ -98,6 +99,7 @@ public static class Play
         finally
         {
             Console.SetOut(console);
+            Console.SetError(errors);
         }
         return log.ToString();
     }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine.UI;
@@ -54,5 +56,27 @@ public class StartTests
         Assert.True(new ItemData("8\tx\t0\t2\t0\t0\tr\t0").IsUnlock);
         // A repeated id shares its save: the later row takes the first row's flag, not its own.
         Assert.False(new ItemData("7\ty\t0\t1\t0\t0\tr\t0").IsUnlock);
+    }
+
+    [Fact]
+    public void TablesKeepEmptyLastCellsAndReadDecimalPointsInAnyLocale()
+    {
+        string table = Path.Combine(AppContext.BaseDirectory, "Resources", "GameData", "TableData", "ItemData.txt");
+        string text = File.ReadAllText(table);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            File.WriteAllText(table, text + "100020\tSpare\t1\t0\t0\t0\t\t\n");
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Play.Start();
+            Assert.Equal("", GameData.Instance.itemDataDictionary["100020"].Skin);
+            Assert.Equal(0.5f, GameData.Instance.monsterDataDictionary["100"].DelayTimePerWave);
+            Assert.Equal(0.5f, GameData.Instance.specialPropertyDataDictionary["2"].GetFloat());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+            File.WriteAllText(table, text);
+        }
     }
 }

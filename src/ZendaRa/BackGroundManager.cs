@@ -98,6 +98,8 @@ namespace ZendaRa
 
                 transformList.Add(gameObject.transform);
             }
+            // An empty prefab slot makes no copy, so the ring is as long as the copies made.
+            count = transformList.Count;
 
             // For Direction.None, moveVector3 stays zero and nothing moves.
             switch (moveDirection)
@@ -156,7 +158,7 @@ namespace ZendaRa
                         }
 
                         break;
-                    case Direction.Up:
+                    case Direction.Down:
                         if (transformList[i].localPosition.y < minShift)
                         {
                             int next = i == 0 ? count - 1 : i - 1;
@@ -167,7 +169,7 @@ namespace ZendaRa
                         }
 
                         break;
-                    case Direction.Down:
+                    case Direction.Up:
                         if (transformList[i].localPosition.y > maxShift)
                         {
                             int next = i == count - 1 ? 0 : i + 1;

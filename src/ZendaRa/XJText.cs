@@ -33,7 +33,7 @@ namespace ZendaRa
                     string newLine = line.Trim();
                     if (newLine.Length > 0)
                     {
-                        string[] s = newLine.Split('\t');
+                        string[] s = line.Trim(' ', '\r').Split('\t');
                         stringDictionary[int.Parse(s[0])] = s[1];
                     }
                 }

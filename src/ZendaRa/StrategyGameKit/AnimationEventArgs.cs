@@ -10,6 +10,7 @@ namespace ZendaRa.StrategyGameKit{
 		public AnimationEventArgs(AnimationState state,AnimationState previousState)
 		{
 			this.State = state;
+			this.PreviousState = previousState;
 		}
 
 		public AnimationState State

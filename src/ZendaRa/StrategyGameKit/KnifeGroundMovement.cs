@@ -105,7 +105,7 @@ public class KnifeGroundMovement : GroundMovement
     public KnifeAttackPlayer knifeAttackPlayer;
     public void OnTriggerEnter2D(Collider2D collision){
         // Only objects tagged Player that carry a PlayerHurtBox count as hits.
-        if(collision.CompareTag ("Player")){
+        if(!isStop && !isDead && collision.CompareTag ("Player")){
             PlayerHurtBox hitBox = ((Collider2D)collision).GetComponent<PlayerHurtBox>();
             if (hitBox != null)
             {

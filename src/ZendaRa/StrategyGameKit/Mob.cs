@@ -551,7 +551,8 @@ namespace ZendaRa.StrategyGameKit
             for (int i = 0; i < movements.Length; i++)
             {
                 // Array order is priority: the first non-attack movement that wants control wins.
-                // The switch only happens when the current movement's LosingControl returns false.
+                // The switch only happens when the current movement's LosingControl returns false;
+                // with no current movement it takes control at once.
                 if (movements[i].WantsControl() && !(movements[i] is Attacks))
                 {
                     if (activeMovement != null)
@@ -561,6 +562,11 @@ namespace ZendaRa.StrategyGameKit
                             movements[i].GainingControl();
                             activeMovement = movements[i];
                         }
+                    }
+                    else
+                    {
+                        movements[i].GainingControl();
+                        activeMovement = movements[i];
                     }
                     return;
                 }

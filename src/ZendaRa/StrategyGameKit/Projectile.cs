@@ -92,8 +92,6 @@ namespace ZendaRa.StrategyGameKit
             this.currPassiveNum = 0;
             this.isHitDefence = false;
 
-            projectileData.damageBoxs = "100|100";
-
             // Each '|' entry is a key into damageBoxDataDictionary, and the boxes are launched in
             // order.
             this.damageBoxArray = projectileData.damageBoxs.Split('|');
@@ -110,7 +108,7 @@ namespace ZendaRa.StrategyGameKit
             // SetLayerMask just before.
             this.groundLayerId = targetGroundLayer;
             //自动销毁
-            StartCoroutine(DestroySelf(2));
+            StartCoroutine(DestroySelf(duration));
         }
 
         IEnumerator DestroySelf(float time)
@@ -132,8 +130,6 @@ namespace ZendaRa.StrategyGameKit
         {
             //检查范围内是否有目标并且造成伤害
 		    int count = 0;
-            this.projectileData = new ProjectileData();
-            this.projectileData.boxSize = new Vector2(10, 0);
             switch (this.projectileData.boxType)
 		    {
                 case BoxType.Square:
