@@ -130,9 +130,9 @@ public class ChapterView : MyView
     void Quit()
     {
         // Pops only when this chapter view is on top. PeekOrNull returning null would throw here.
-        var currContext = ContextManager.Instance.PeekOrNull().GetType();
-        var storeContext = ChapterViewContext.publicTypeInstance.GetType();
-        if (currContext == storeContext)
+        var currContextType = ContextManager.Instance.PeekOrNull().GetType();
+        var storedContextType = ChapterViewContext.publicTypeInstance.GetType();
+        if (currContextType == storedContextType)
             ContextManager.Instance.Pop();
     }
 

@@ -232,25 +232,25 @@ public class FightSceneManager : MonoBehaviour
     }
 
 
-    public void DelayPlayAnimation(PressArgs args, PressDir dir)
+    public void HandlePress(PressArgs args, PressDir dir)
     {
         int index = 0;
         // A boss round only takes presses once the boss is the last thing on screen; until then
         // presses fall through to the normal enemy and knife matching below.
         if (isStartBoss && enemyList.Count == 1 && knifeList.Count == 0 && enemyList[0].CharacterType == CharacterType.Boss)
         {
-            int index2 = currBossPressIndex;
+            int pressIndex = currBossPressIndex;
             if (boss.generateDir == EnemyDirection.Left)
             {
                 // A boss that comes in from the left is read from the end of its press list, so
                 // its sequence is mirrored. For example, with 5 presses, step 0 reads entry 4 and
                 // step 4 reads entry 0.
-                index2 = boss.pressList.Count - index2 - 1;
+                pressIndex = boss.pressList.Count - pressIndex - 1;
             }
-            PressInfo pressData = boss.pressList[index2];
+            PressInfo pressData = boss.pressList[pressIndex];
             if (CustomFunc.JudgeKey(pressData, dir))
             {
-                boss.BossRight(index2);
+                boss.BossRight(pressIndex);
                 mainCharacter.PlayAnimationByKill(CharacterType.Boss, boss.transform);
                 currBossPressIndex++;
                 // The boss takes damage only after its whole press list is matched in order.
@@ -325,12 +325,12 @@ public class FightSceneManager : MonoBehaviour
         {
             return;
         }
-        bool doErrorEcape = true;
+        bool isPressFatal = true;
         Debugx.Log("111");
-        for (int g = 0; g < mainCharacter.itemDataList.Count; g++)
+        for (int i = 0; i < mainCharacter.itemDataList.Count; i++)
         {
             Debugx.Log("222");
-            SpecialPropertyData specialPropertyData = mainCharacter.itemDataList[g];
+            SpecialPropertyData specialPropertyData = mainCharacter.itemDataList[i];
             if (specialPropertyData != null)
             {
                 Debugx.Log("333");
@@ -343,14 +343,14 @@ public class FightSceneManager : MonoBehaviour
                     if (mainCharacter.CurrErrorEscape > 0)
                     {
                         mainCharacter.CurrErrorEscape -= 1;
-                        doErrorEcape = false;
+                        isPressFatal = false;
                         break;
                     }
                 }
             }
         }
 
-        if (doErrorEcape)
+        if (isPressFatal)
         {
             AudioManager.Instance.PlayTone("Press_Error");
             CustomData.Instance.dataUnion.deadType = DeadType.PressError;
@@ -394,7 +394,7 @@ public class FightSceneManager : MonoBehaviour
         }
         PressArgs pressArgs = (PressArgs)e;
         PressDir dir = pressArgs.dir;
-        DelayPlayAnimation(pressArgs, dir);
+        HandlePress(pressArgs, dir);
 
         GameObject obj = Resources.Load("View/FightScene/KeyObject/KeyObjectTest") as GameObject;
         GameObject curr = GameObject.Instantiate(obj) as GameObject;
@@ -508,7 +508,7 @@ public class FightSceneManager : MonoBehaviour
 
 
         FightSceneView.Instance.UpdataKillNum();
-        if (character.deaType == Character.DeadType.Normal)
+        if (character.deadType == Character.DeadType.Normal)
         {
             // Each normal kill adds max(1, AddAccumulator) to the skill charge. For example,
             // AddAccumulator of 0 or 1 adds 1, and 3 adds 3. Kills made by the special attack add

@@ -81,9 +81,9 @@ public class FightSceneView : ZendaRa.BaseView
 
         // One random index picks both the background sprite and its clouds, so cloudObjs needs at
         // least as many entries as bgs.
-        int sceneBg = Random.Range(0, bgs.Length);
-        ExtensionMethods.FindDeepChild(this.transform, "sceneBg").GetComponent<Image>().sprite = bgs[sceneBg];
-        cloudObjs[sceneBg].SetActive(true);
+        int bgIndex = Random.Range(0, bgs.Length);
+        ExtensionMethods.FindDeepChild(this.transform, "sceneBg").GetComponent<Image>().sprite = bgs[bgIndex];
+        cloudObjs[bgIndex].SetActive(true);
     }
 
     public void InitData()
@@ -126,16 +126,16 @@ public class FightSceneView : ZendaRa.BaseView
     {
         for (int i = 0; i < errorEscapeList.Count; i++)
         {
-            var go = errorEscapeList[i].GetComponent<ToggleShowObj>();
-            if(go!=null)
+            var toggle = errorEscapeList[i].GetComponent<ToggleShowObj>();
+            if(toggle!=null)
             {
                 if (i < num)
                 {
-                    go.Display(true);
+                    toggle.Display(true);
                 }
                 else
                 {
-                    go.Display(false);
+                    toggle.Display(false);
                 }
             }
         }
@@ -145,16 +145,16 @@ public class FightSceneView : ZendaRa.BaseView
     {
         for (int i = 0; i < knifeEscapeList.Count; i++)
         {
-            var go = knifeEscapeList[i].GetComponent<ToggleShowObj>();
-            if (go != null)
+            var toggle = knifeEscapeList[i].GetComponent<ToggleShowObj>();
+            if (toggle != null)
             {
                 if (i < num)
                 {
-                    go.Display(true);
+                    toggle.Display(true);
                 }
                 else
                 {
-                    go.Display(false);
+                    toggle.Display(false);
                 }
             }
         }
@@ -193,26 +193,26 @@ public class FightSceneView : ZendaRa.BaseView
     }
 
     /// <summary>
-    /// The parent's music setting is checked last, so it wins over the child's when both are set.
+    /// The character's music setting is checked last, so it wins over the weapon's when both are set.
     /// With neither set, "FightScene" plays.
     /// </summary>
     public void HandleBgMusic()
     {
         string bgMusciStr = "FightScene";
-        SpecialPropertyData spd, spdFather;
-        CustomFunc.CheckSpecial(out spd, out spdFather);
-        if (spd != null)
+        SpecialPropertyData weaponProperty, characterProperty;
+        CustomFunc.CheckSpecial(out weaponProperty, out characterProperty);
+        if (weaponProperty != null)
         {
-            if (spd.Type == SpecialPropertyType.Music)
+            if (weaponProperty.Type == SpecialPropertyType.Music)
             {
-                bgMusciStr = spd.Value;
+                bgMusciStr = weaponProperty.Value;
             }
         }
-        if (spdFather != null)
+        if (characterProperty != null)
         {
-            if (spdFather.Type == SpecialPropertyType.Music)
+            if (characterProperty.Type == SpecialPropertyType.Music)
             {
-                bgMusciStr = spdFather.Value;
+                bgMusciStr = characterProperty.Value;
             }
         }
         AudioManager.Instance.PlayMusic(bgMusciStr);

@@ -145,9 +145,9 @@ public class KeyObject : MonoBehaviour
         UpdateTimer();
     }
 
-    Sprite GetSprite(string key1, string key2)
+    Sprite GetSprite(string collectionName, string spriteName)
     {
-        return ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary[key1][key2];
+        return ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionDictionary[collectionName][spriteName];
     }
 
 

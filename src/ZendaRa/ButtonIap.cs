@@ -9,11 +9,11 @@ namespace ZendaRa
     public class ButtonIap : UnityEngine.MonoBehaviour
     {
         public Text priceText;
-        public void Init(IapProduct po)
+        public void Init(IapProduct product)
         {
             if (priceText != null)
             {
-                priceText.text = po.PriceTag;
+                priceText.text = product.PriceTag;
             }
             Button btn = GetComponent<Button>();
             if (btn == null)
@@ -27,7 +27,7 @@ namespace ZendaRa
                 btn.onClick.RemoveAllListeners();
                 btn.onClick.AddListener(() =>
                 {
-                    PluginManager.Instance.BuyProduct(po.Id);
+                    PluginManager.Instance.BuyProduct(product.Id);
                 });
             }
 

@@ -256,15 +256,15 @@ namespace ZendaRa.StrategyGameKit
                 // once the hit lands.
                 Debugx.Log(character.GetComponent<OpponentDeathMovement>().ani.ToString());
                 character.GetComponent<OpponentDeathMovement>().isCanMove = false;
-                float paixu = 1f;
+                float bloodOffsetScale = 1f;
 
                 // The player's current clip decides the hit zone. An f20 attack puts blood at the
-                // chest up to 1.5 units above (paixu 1 × 1.5) and plays die0 or die1. Any other
+                // chest up to 1.5 units above (bloodOffsetScale 1 × 1.5) and plays die0 or die1. Any other
                 // attack puts it up to 1.5 below the belly and plays die2 or die3.
                 if (CustomData.Instance.dataUnion.mainCharacter.AnimationBridge.skeletonAnimation.AnimationName.Contains("f20"))
                 {
                     Debugx.Log("chest play animation");
-                    Singleton<ParticleManager>.Instance.PlayEffect("EffectsData/Prefab/Blood_1", character.chestPoint.position + Vector3.up * UnityEngine.Random.Range(0, paixu * 1.5f), null, -(int)character.transform.localScale.x, false);
+                    Singleton<ParticleManager>.Instance.PlayEffect("EffectsData/Prefab/Blood_1", character.chestPoint.position + Vector3.up * UnityEngine.Random.Range(0, bloodOffsetScale * 1.5f), null, -(int)character.transform.localScale.x, false);
 
                     
                     skeletonAnimation.loop = isLoop;
@@ -274,7 +274,7 @@ namespace ZendaRa.StrategyGameKit
                 else
                 {
                     Debugx.Log("belly play animation");
-                    Singleton<ParticleManager>.Instance.PlayEffect("EffectsData/Prefab/Blood_1", character.bellyPoint.position + Vector3.up * UnityEngine.Random.Range(-paixu * 1.5f, 0), null, -(int)character.transform.localScale.x, false);
+                    Singleton<ParticleManager>.Instance.PlayEffect("EffectsData/Prefab/Blood_1", character.bellyPoint.position + Vector3.up * UnityEngine.Random.Range(-bloodOffsetScale * 1.5f, 0), null, -(int)character.transform.localScale.x, false);
                       
                     skeletonAnimation.loop = isLoop;
                     skeletonAnimation.AnimationName = UnityEngine.Random.Range(0, 2) == 0 ? "die2" : "die3"; 

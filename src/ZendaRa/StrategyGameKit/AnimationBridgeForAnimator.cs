@@ -73,9 +73,9 @@ namespace ZendaRa.StrategyGameKit
         /// <summary>  
         /// 获取指定Animator的动画长度  
         /// </summary>  
-        public float GetClipLength(Animator animator, string clip)
+        public float GetClipLength(Animator animator, string clipName)
         {
-            if (null == animator || string.IsNullOrEmpty(clip) || null == animator.runtimeAnimatorController)
+            if (null == animator || string.IsNullOrEmpty(clipName) || null == animator.runtimeAnimatorController)
             {
                 return 0;
             }
@@ -87,10 +87,10 @@ namespace ZendaRa.StrategyGameKit
             }
             for (int i = 0, len = acs.Length; i < len; i++)
             {
-                AnimationClip ac1 = ac.animationClips[i]; //动画片段  
-                if (null != ac1 && ac1.name == clip)
+                AnimationClip animationClip = ac.animationClips[i]; //动画片段  
+                if (null != animationClip && animationClip.name == clipName)
                 {
-                    return ac1.length;
+                    return animationClip.length;
                 }
             }
             return 0;

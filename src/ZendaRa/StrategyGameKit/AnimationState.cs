@@ -116,9 +116,9 @@ namespace ZendaRa.StrategyGameKit{
 
         static AnimationStateExtensions()
         {
-            foreach (AnimationState dir in Enum.GetValues(typeof(AnimationState)))
+            foreach (AnimationState state in Enum.GetValues(typeof(AnimationState)))
             {
-                animationStatesAsStrings.Add((int)dir, Enum.GetName(typeof(AnimationState), dir));
+                animationStatesAsStrings.Add((int)state, Enum.GetName(typeof(AnimationState), state));
             }
         }
     }

@@ -24,10 +24,10 @@ public class AttacksPhysics : Attacks
     {
         // The stick offset is clamped so the gun never goes farther than maxLength from the pivot.
         // Zero input leaves the gun wherever physics put it.
-        var dt = Vector3.ClampMagnitude(baseInput.UnNormalizedInputVector, maxLength);
-        if (dt.magnitude > 0)
+        var offset = Vector3.ClampMagnitude(baseInput.UnNormalizedInputVector, maxLength);
+        if (offset.magnitude > 0)
         {
-            var gunPosition = gunRotateCenterTransform.position + dt;
+            var gunPosition = gunRotateCenterTransform.position + offset;
             // MovePosition moves the body through the physics step, so it runs in FixedUpdate.
             gunRigidbody2D.MovePosition(gunPosition);
         }

@@ -234,8 +234,8 @@ namespace ZendaRa.StrategyGameKit
                 buff.Init(buffData, character);
                 // 1 when the box is to the right of the character, otherwise -1, passed as the
                 // effect's facing.
-                int directionFloat = this.transform.position.x > character.transform.position.x ? 1 : -1;
-                Singleton<ParticleManager>.Instance.PlayEffect(buffData.effectId, character.transform.position, character.transform, directionFloat);
+                int direction = this.transform.position.x > character.transform.position.x ? 1 : -1;
+                Singleton<ParticleManager>.Instance.PlayEffect(buffData.effectId, character.transform.position, character.transform, direction);
             }
         }
 

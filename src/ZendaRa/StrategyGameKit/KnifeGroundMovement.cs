@@ -50,8 +50,8 @@ public class KnifeGroundMovement : GroundMovement
         this.transform.GetChild(0).Rotate (0, 0, rotateSpeed * rotateDir * Time.deltaTime);
         // Position advances by velocity × frame time. Gravity then lowers ySpeed only while alive,
         // e.g. from 0 to -2 after one second with gravity -2.
-        Vector3 speed = new Vector3(xSpeed * Time.deltaTime, ySpeed * Time.deltaTime, 0);
-        this.transform.position += speed;
+        Vector3 displacement = new Vector3(xSpeed * Time.deltaTime, ySpeed * Time.deltaTime, 0);
+        this.transform.position += displacement;
         if(!isDead)
             ySpeed += gravity * Time.deltaTime;
     }
@@ -111,8 +111,8 @@ public class KnifeGroundMovement : GroundMovement
             {
                 // The int overload of Random.Range excludes the upper bound, so this plays
                 // Knife_Hit0 or Knife_Hit1.
-                int hits = UnityEngine.Random.Range(0, 2);
-                AudioManager.Instance.PlayTone("Knife_Hit" + hits);
+                int hitSoundIndex = UnityEngine.Random.Range(0, 2);
+                AudioManager.Instance.PlayTone("Knife_Hit" + hitSoundIndex);
                 Singleton<ParticleManager>.Instance.PlayEffect("EffectsData/Prefab/Blood_1", collision.transform.position, null, -(int)character.transform.localScale.x, false);
                 // When HandleKnifeEcape returns true, no damage is applied, but the knife still
                 // sticks.

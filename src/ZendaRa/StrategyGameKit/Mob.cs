@@ -295,7 +295,7 @@ namespace ZendaRa.StrategyGameKit
         public float addCoinValue = 0;
         public float AddAccumulator = 0;
 
-        public DeadType deaType = DeadType.Normal;
+        public DeadType deadType = DeadType.Normal;
 
         #endregion
 
@@ -707,7 +707,7 @@ namespace ZendaRa.StrategyGameKit
             {
                 ai.Killed(info);  //杀死该单位
 
-                deaType = type;
+                deadType = type;
                 if (DeadType.AllKill == type)
                 {
                     AudioManager.Instance.PlayTone("Kill_Head");
@@ -933,10 +933,10 @@ namespace ZendaRa.StrategyGameKit
 
             if (killType == CharacterType.Knife)
             {
-                float myAngle = 0;
+                float snappedAngle = 0;
                 // eulerAngles.z is in 0..360. Angles from 90 to 180 are mirrored onto 0..90 (120
                 // becomes 60), so left and right targets share the same bands. Above 180 the
-                // result is negative (270 becomes -90), matches no band below and leaves myAngle
+                // result is negative (270 becomes -90), matches no band below and leaves snappedAngle
                 // at 0.
                 angle = angle >= 90 ? 180 - angle : angle;
                 float secondAngle = 45;
@@ -945,17 +945,17 @@ namespace ZendaRa.StrategyGameKit
                 // gives 45, anything higher gives 80. For example, 50 gives 45.
                 if (angle >= 0 && angle <= secondAngle / 2f)
                 {
-                    myAngle = 0;
+                    snappedAngle = 0;
                 }
                 if (angle > secondAngle / 2f && angle <= (secondAngle + thirdAngle) / 2f)
                 {
-                    myAngle = secondAngle;
+                    snappedAngle = secondAngle;
                 }
                 if (angle > (secondAngle + thirdAngle) / 2f)
                 {
-                    myAngle = thirdAngle;
+                    snappedAngle = thirdAngle;
                 }
-                OperatePlayerAttack(killType, enemyPos, myAngle);
+                OperatePlayerAttack(killType, enemyPos, snappedAngle);
             }
 
             if (killType == CharacterType.Opponent || killType == CharacterType.Boss)

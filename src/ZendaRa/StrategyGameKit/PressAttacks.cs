@@ -158,7 +158,7 @@ namespace ZendaRa.StrategyGameKit
             Debugx.Log(pressEnd + " " + pressStart + " " + angle);
 
             PressDir direction = PressDir.Up;
-            bool isYinHuang = false;
+            bool isSwipe = false;
             // judgeDis is in screen pixels, since both points are mouse positions. A drag of 0.5
             // px or less becomes Middle and sends no notification.
             if (delta.magnitude <= judgeDis)
@@ -168,7 +168,7 @@ namespace ZendaRa.StrategyGameKit
             }
             else
             {
-                isYinHuang = true;
+                isSwipe = true;
                 // Quadrants are half-open: 45 counts as Up, 135 as Left, 225 as Down and 315 as
                 // Right.
                 if (angle >= 45 && angle < 135)
@@ -191,7 +191,7 @@ namespace ZendaRa.StrategyGameKit
                     direction = PressDir.Right; //右
                 }
 
-                if (isYinHuang)
+                if (isSwipe)
                 {
                     //触发攻击
                     Singleton<XJEventManager>.Instance.PostNotification("PressDir", this, new PressArgs(direction));
