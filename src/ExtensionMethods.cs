@@ -52,8 +52,7 @@ public static class ExtensionMethods
     /// </summary>
     public static Transform FindDeepChild(this Transform trans, string childName)
     {
-        Transform resultTrans = null;
-        resultTrans = trans.Find(childName);
+        Transform resultTrans = trans.Find(childName);
 
         if (resultTrans == null)
         {

@@ -282,7 +282,6 @@ public class FightSceneView : ZendaRa.BaseView
     {
         for (int i = 0; i < character.pressList.Count; i++)
         {
-            var curPress = character.pressList[i];
             GameObject prefab = Resources.Load("View/FightScene/KeyObject/KeyObject") as GameObject;
             GameObject item = Instantiate(prefab);
             item.transform.SetParent(keys, false);

@@ -42,7 +42,7 @@ public class GoldPanel : MonoBehaviour
     public void Init()
     {
         newGoldInt = GameData.Instance.profileList[0].Gold;
-        newGold = newGoldInt * 1f;
+        newGold = newGoldInt;
         oldGold = newGold;
         // Reads profile 0, so profileList must already hold at least one entry when Awake runs.
         goldText.text = GameData.Instance.profileList[0].Gold + string.Empty;

@@ -169,8 +169,6 @@ public class KeyObject : MonoBehaviour
         if (character != null)
         {
             transform.localPosition = Camera.main.WorldToScreenPoint(character.transform.position);
-            float screenWidth = Camera.main.pixelWidth;
-            float screenHeigth = Camera.main.pixelHeight;
 
             if (character.CharacterType == CharacterType.Knife)
             {

@@ -26,8 +26,8 @@ public class LoseView : BaseView
     public override void OnEnter(BaseContext context)
     {
         base.OnEnter(context);
-        (transform.Find("Image/Restart")).GetComponent<Button>().onClick.AddListener(Restart);
-        (transform.Find("Image/Quit")).GetComponent<Button>().onClick.AddListener(Return);
+        transform.Find("Image/Restart").GetComponent<Button>().onClick.AddListener(Restart);
+        transform.Find("Image/Quit").GetComponent<Button>().onClick.AddListener(Return);
         // The bonus is applied to the coin total in place. For example, 100 coins with
         // addCoinValue 0.5 gives 150. If the dialog were entered again, the bonus would be applied
         // twice.

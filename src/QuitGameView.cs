@@ -46,11 +46,7 @@ public class QuitGameView : MyView
     {
         // Time is left at its current scale while the pause view exists, so closing this dialog
         // does not resume a paused game.
-        if (PauseView.Instance != null)
-        {
-
-        }
-        else
+        if (PauseView.Instance == null)
         {
             Time.timeScale = 1f;
         }

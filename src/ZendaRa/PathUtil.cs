@@ -27,23 +27,17 @@ namespace ZendaRa
 		{
 				private static string GetGameDataPath ()
 				{
-						string gameDataPath = string.Empty;
-
-			gameDataPath ="GameData/";
-
-			return gameDataPath;
+						return "GameData/";
 				}
 
 				public static string GetTableDataPath ()
 				{
-						string dataPath = GetGameDataPath () + "TableData/";
-						return dataPath;
+						return GetGameDataPath () + "TableData/";
 				}
 
 				public static string GetBundleDataPath ()
 				{
-						string dataPath = GetGameDataPath () + "Bundles/";
-						return dataPath;
+						return GetGameDataPath () + "Bundles/";
 				}
 		}
 }

@@ -226,7 +226,7 @@ namespace ZendaRa.StrategyGameKit
         public IEnumerator DelayPlayAnimation(float time,string name,bool isLoop)
         {
             yield return new WaitForSeconds(time);
-            GameObject smoke = Singleton<ParticleManager>.Instance.PlayEffect("Fight/SparkyMuzzleFire", CustomData.Instance.dataUnion.mainCharacter.shootPos.position, null, -(int)character.transform.localScale.x, false);
+            Singleton<ParticleManager>.Instance.PlayEffect("Fight/SparkyMuzzleFire", CustomData.Instance.dataUnion.mainCharacter.shootPos.position, null, -(int)character.transform.localScale.x, false);
             AudioManager.Instance.PlayTone("NormalAttack");
             if (character.CharacterType == CharacterType.Opponent || character.CharacterType == CharacterType.Boss || character.CharacterType == CharacterType.Ragdoll)
             {
@@ -403,7 +403,7 @@ namespace ZendaRa.StrategyGameKit
                
                     // The x scale is used unnegated here, the opposite sign from the flash in
                     // DelayPlayAnimation.
-                    GameObject smoke = Singleton<ParticleManager>.Instance.PlayEffect("Fight/SparkyMuzzleFire", pos, null, (int)character.transform.localScale.x, false);
+                    Singleton<ParticleManager>.Instance.PlayEffect("Fight/SparkyMuzzleFire", pos, null, (int)character.transform.localScale.x, false);
 
                     // deadType is set before Damage is called, so anything reading it during that
                     // damage sees MonsterKill.

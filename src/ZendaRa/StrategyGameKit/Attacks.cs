@@ -166,8 +166,7 @@ namespace ZendaRa.StrategyGameKit
 			// Screen points need a depth. This sets it to the camera distance so the point lands
 			// on that plane.
 			tAxis.z = CameraMove.Instance.CameraDistance;
-			Vector3 axis = CameraMove.Instance.MainCamera.ScreenToWorldPoint(tAxis);
-			return axis;
+			return CameraMove.Instance.MainCamera.ScreenToWorldPoint(tAxis);
 		}
 		protected virtual void DoAttack(AttackData attackData)
         {

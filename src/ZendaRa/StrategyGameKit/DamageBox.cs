@@ -190,8 +190,6 @@ namespace ZendaRa.StrategyGameKit
                 {
                     if (projectileTarget == null || hurtBox.Character == projectileTarget)
                     {
-                        var attribute = hurtBox.transform.gameObject;
-
                         info = new DamageInfo(this, damageCauserVelocity, projectileData);
                         hurtBox.Damage(info);
 
@@ -204,7 +202,6 @@ namespace ZendaRa.StrategyGameKit
                     }
                 }
                 {
-                    var attribute = hurtBox.transform.gameObject;
                     info = new DamageInfo(this, damageCauserVelocity, projectileData);
                     hurtBox.Damage(info);
                     DealWithBuffIfExist(hurtBox.Character);
@@ -229,7 +226,6 @@ namespace ZendaRa.StrategyGameKit
             var buffType = buffData.buffType;
             if (buffType == BuffType.Cure)
             {
-                GameObject buffGameObject = character.gameObject;
                 buff = character.gameObject.AddComponent<BuffCure>();
                 buff.Init(buffData, character);
                 // 1 when the box is to the right of the character, otherwise -1, passed as the

@@ -55,7 +55,7 @@ namespace ZendaRa.StrategyGameKit
             // Only the first key pressed this frame is handled.
             for (int i = 0; i < 9; i++)
             {
-                if (Input.GetKeyDown((KeyCode)i + (int)KeyCode.Keypad1))
+                if (Input.GetKeyDown(KeyCode.Keypad1 + i))
                 {
                     character.ChangeSkin(string.Empty + i);
                     return false;

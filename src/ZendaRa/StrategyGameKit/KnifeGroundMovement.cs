@@ -62,7 +62,6 @@ public class KnifeGroundMovement : GroundMovement
         // After death the collider is off, so the knife cannot hit again. ySpeed is reset to
         // flySpeedScale and gravity stops, so it rises at a constant speed.
         this.GetComponent<Collider2D>().enabled = false;
-        var curSpeed = this.GetComponent<Rigidbody2D>().velocity;
        character.shadow.gameObject.SetActive (false);
         ySpeed = flySpeedScale;
         isDead = true;
@@ -106,7 +105,7 @@ public class KnifeGroundMovement : GroundMovement
     public void OnTriggerEnter2D(Collider2D collision){
         // Only objects tagged Player that carry a PlayerHurtBox count as hits.
         if(!isStop && !isDead && collision.CompareTag ("Player")){
-            PlayerHurtBox hitBox = ((Collider2D)collision).GetComponent<PlayerHurtBox>();
+            PlayerHurtBox hitBox = collision.GetComponent<PlayerHurtBox>();
             if (hitBox != null)
             {
                 // The int overload of Random.Range excludes the upper bound, so this plays
@@ -118,8 +117,6 @@ public class KnifeGroundMovement : GroundMovement
                 // sticks.
                 if (!FightSceneManager.instance.HandleKnifeEcape ()) {
                     hitBox.Damage (null);
-                } else {
-                    
                 }
 
                 //刀飞回来触发collider要不然再次受伤

@@ -989,10 +989,9 @@ namespace ZendaRa.StrategyGameKit
             }
 
             int index = UnityEngine.Random.Range(0, 2);
-            string direction = "";
             // The suffix is "0" or "f20" with equal chance, giving names such as "attack3_0" or
             // "attack3_f20". Knife kills replace it with the snapped angle, as in "attack3_45".
-            direction = index == 0 ? "" + 0 : "f" + 20;
+            string direction = index == 0 ? "0" : "f20";
             string stateStr = "attack" + animationId + "_" + direction;
             if (killType == CharacterType.Knife)
             {

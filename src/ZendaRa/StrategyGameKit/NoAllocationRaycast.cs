@@ -46,7 +46,7 @@ namespace ZendaRa.StrategyGameKit
 			get { return layerMask; }
 			set
 			{
-				layerMask = (int)value;
+				layerMask = value;
 				// Assigning the mask is what creates the hits buffer, so LayerMask must be set
 				// before any of the GetRaycastHits calls run.
 				hits = new RaycastHit2D[MAX_HITS];

@@ -279,9 +279,8 @@ namespace ZendaRa.StrategyGameKit
                 // Facing comes from the sign of localScale.x, and a scale of zero counts as -1.
                 int direction = transform.localScale.x > 0 ? 1 : -1;
 
-                Vector3 colliderPosition = basePosition;
-                Singleton<ParticleManager>.Instance.PlayEffect(damageBoxData.effectId, colliderPosition, character.transform, direction);
-                DamageBox.CreateDamageBox(damageBoxData, character, colliderPosition, direction, new Vector3(rgdbody2D.velocity.x, rgdbody2D.velocity.y, 0), projectileData, target);
+                Singleton<ParticleManager>.Instance.PlayEffect(damageBoxData.effectId, basePosition, character.transform, direction);
+                DamageBox.CreateDamageBox(damageBoxData, character, basePosition, direction, new Vector3(rgdbody2D.velocity.x, rgdbody2D.velocity.y, 0), projectileData, target);
 
             }
         }

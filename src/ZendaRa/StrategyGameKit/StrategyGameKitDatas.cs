@@ -285,7 +285,7 @@ namespace ZendaRa.StrategyGameKit
             characterDataModelDictionary = characterDataModelList.ToDictionary(cd => cd.modelId, cd => cd);
             opponentDataDictionary = characterDataModelList.ToDictionary(cd => cd.modelId, cd => cd);
             // characterDataDictionary is only created here, empty; Init adds no entries to it.
-            characterDataDictionary = new Dictionary<string, CharacterData>(); ;
+            characterDataDictionary = new Dictionary<string, CharacterData>();
             characterQualityList = new List<List<string>>();
             for (int i = 0; i < MAX_QUALITY_LENGTH; i++)
             {
