@@ -320,9 +320,9 @@ public class FightSceneView : ZendaRa.BaseView
 
     public IEnumerator DelayOpenLoseView(float time)
     {
-        // A deadType of 0 means the wrong direction was pressed (LoseView shows that text). Only
-        // then is the warning shown.
-        if(CustomData.Instance.dataUnion.deadType==0)
+        // PressError means the wrong direction was pressed (LoseView shows that text). Only then
+        // is the warning shown.
+        if(CustomData.Instance.dataUnion.deadType==DeadType.PressError)
         {
             Animator ani = ExtensionMethods.FindDeepChild(this.transform, "ErrorWarning").GetComponent<Animator>();
             if(ani!=null)

@@ -36,7 +36,7 @@ public class LoseView : BaseView
         GameData.Instance.profileDictionary["0"].Gold += (int)FightSceneManager.instance.coin;
         getCoinText.text = string.Empty + FightSceneManager.instance.coin;
         killNum.text = string.Empty + FightSceneManager.instance.killNum;
-        gameOverText.text =(int)CustomData.Instance.dataUnion.deadType==0?"WRONG DIRECTION": "YOU ARE DEAD";
+        gameOverText.text =CustomData.Instance.dataUnion.deadType==DeadType.PressError?"WRONG DIRECTION": "YOU ARE DEAD";
     }
 
     public void OnEnable()

@@ -176,7 +176,7 @@ public class FightTests
         Assert.Equal(1, M.killNum);
         Assert.Equal("1", Text("killNum"));
         Assert.Equal(10, M.coin);
-        // Death movements cast 2070 + n to the die states.
+        // Death movements pick one of the die states.
         Assert.True(Until(() => left.CurrentMovement is OpponentDeathMovement, 1));
         Assert.Matches("^die[0-3]$", left.CurrentMovement.AnimationState.ToString());
         float killed = Now;

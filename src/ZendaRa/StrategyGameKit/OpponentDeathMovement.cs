@@ -12,10 +12,10 @@ namespace ZendaRa.StrategyGameKit
         public bool isCanMove = true;
         public override Movement Init(Character character)
         {
-            // The int overload of Random.Range excludes the upper bound, so dieIndex is 0 to 3. That
-            // picks one of four consecutive enum values starting at 2070.
+            // The int overload of Random.Range excludes the upper bound, so dieIndex is 0 to 3.
+            // That picks one of four consecutive enum values starting at die0.
             int dieIndex = Random.Range (0, 4);
-            ani = (AnimationState)(2070 + dieIndex);
+            ani = AnimationState.die0 + dieIndex;
             // Reuses the enter-stage speed so the body slides at the same rate it walked in.
             // Without that component, speed stays 0.
             OpponentEnterStageMovement opponentEnterStageMovement = base.GetComponent<OpponentEnterStageMovement>();

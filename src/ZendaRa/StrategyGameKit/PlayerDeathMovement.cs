@@ -8,7 +8,7 @@ namespace ZendaRa.StrategyGameKit
         {
             // Random.Range(0, 2) returns 0 or 1, so each of the two death animations has equal
             // odds.
-            ani = (AnimationState)(Random.Range(0, 2) == 0? 2070 : 2071);
+            ani = Random.Range(0, 2) == 0 ? AnimationState.die0 : AnimationState.die1;
             return base.Init(character);
         }
         public DamageInfo damageInfo;
