@@ -555,15 +555,7 @@ namespace ZendaRa.StrategyGameKit
                 // with no current movement it takes control at once.
                 if (movements[i].WantsControl() && !(movements[i] is Attacks))
                 {
-                    if (activeMovement != null)
-                    {
-                        if (activeMovement != movements[i] && activeMovement.LosingControl() == false)
-                        {
-                            movements[i].GainingControl();
-                            activeMovement = movements[i];
-                        }
-                    }
-                    else
+                    if (activeMovement == null || (activeMovement != movements[i] && activeMovement.LosingControl() == false))
                     {
                         movements[i].GainingControl();
                         activeMovement = movements[i];
